@@ -1,0 +1,6 @@
+/// <summary>
+/// Content and behaviour come from InfoPage.
+/// </summary>
+public class HowToPlayManager : InfoPage
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/**
+ * All players page related in one script.
+ **/
+public class PlayersPage : UIPage {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Content and behaviour come from InfoPage.
+/// </summary>
+public class PrivacyPolicyPage : InfoPage
+{
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Page that hosts the schedule listing.
+/// </summary>
+public class SchedulesPage : UIFantasyPage
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Page that hosts the standings listing.
+/// </summary>
+public class StandingsPage : UIFantasyPage
+{
+	
+}

@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+public class UINewsItem : MonoBehaviour
+{
+    #region Fields
+    private UINews data = new UINews();
+    #endregion
+
+    #region Properties
+    public UINews Data
+    {
+        get
+        {
+            return data;
+        }
+        set
+        {
+            data = value;
+
+            if (base.GetComponentInChildren<UnityEngine.UI.Text>() != null)
+            {
+                base.GetComponentInChildren<UnityEngine.UI.Text>().text =
+                    data.title.ToUpper();
+            }
+
+            if (base.GetComponentInChildren<UnityEngine.UI.Image>() != null)
+            {
+                base.GetComponentInChildren<UnityEngine.UI.Image>().sprite =
+                    Sprite.Create(Resources.Load("NewsImages/" + data.image_number) as Texture2D,
+                        new Rect(0.0f, 0.0f, 500, 300), new Vector2(0.5f, 0.5f), 500);
+            }
+        }
+    }
+    #endregion
+
+    #region Methods
+    private void OnEnable()
+    {
+    }
+
+    public void Tap()
+    {
+        foreach (Transform objT in this.transform.parent.parent)
+        {
+            if (objT.GetComponent<UINewsItemPreview>() != null)
+            {
+                UINewsItemPreview data = objT.GetComponent<UINewsItemPreview>();
+                data.Data = this.data;
+                data.gameObject.SetActive(true);
+                this.transform.parent.gameObject.SetActive(false);
+                break;
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Type Main uses for the header title.
+/// </summary>
+public class UIPageTitle : UILabel {
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker label on the team preview page.
+/// </summary>
+public class UITeamPreview_AltGovLabel : UILabel 
+{
+}
