@@ -96,7 +96,7 @@ public class Main : MonoBehaviour {
     /// switches the header panels. pageIndex must be a valid index into pages.
     /// </summary>
     public void GoToPage(int pageIndex) {
-        if (_pageHistory.Count>1 && pages[pageIndex].name.Equals(pages[_pageHistory.Count-1].name)) {
+        if (_shouldRecord && _pageHistory.Count>1 && pages[pageIndex].name.Equals(pages[_pageHistory[_pageHistory.Count-1]].name)) {
             return;
         }
 
@@ -134,6 +134,23 @@ public class Main : MonoBehaviour {
         DisablePage(_currentlyActivePageIdx);
         pages[pageIndex].gameObject.SetActive(true);
         _currentlyActivePageIdx = pageIndex;
+    }
+
+    /// <summary>
+    /// Hides every page, then shows the initial one.
+    /// </summary>
+    private void Start() {
+        DisableAllPages();
+        GoToPage(_initialPageToLoad);
+    }
+
+    /// <summary>
+    /// The device's back key goes back through the page history.
+    /// </summary>
+    private void Update() {
+        if (Input.GetKeyDown(KeyCode.Escape)) {
+            Back();
+        }
     }
 
     private void DisablePage(int page) {

@@ -16,12 +16,13 @@ public class UIStatsListing : MonoBehaviour
     int currentDisplayIndex;
 
 	/// <summary>
-	/// Each enable rebuilds the points list, but currentDisplayIndex and the title keep their last
-	/// value.
+	/// Each enable rebuilds the points list and starts the index and title again at points.
 	/// </summary>
 	void OnEnable()
 	{
+		currentDisplayIndex = 0;
 		PopulateList();
+		SetListTitle();
 	}
 
 	void OnDisable()
