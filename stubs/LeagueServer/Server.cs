@@ -316,7 +316,6 @@ namespace LeagueServer
             app.MapGet("/baseline.json", () => Json(Obj(("Baseline", s.Seed["baseline"].DeepClone()))));
             app.MapGet("/rss.xml", () => Results.Text(s.Rss(), "application/rss+xml"));
             app.MapGet("/images/{name}", (string name) => Results.Bytes(BlankPng, "image/png"));
-            app.MapGet("/{**page}", (string page) => Results.Text("<html><body>" + System.Net.WebUtility.HtmlEncode(page) + "</body></html>", "text/html"));
         }
 
         /// <summary>A blank 500 by 300 PNG: the placeholder for every news image.</summary>
