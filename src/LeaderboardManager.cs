@@ -72,6 +72,9 @@ public class LeaderboardManager : UIFantasyPage
 
     public void DisplayUserLeaderboardInfo(LeaderboardPersonalData userInfo)
     {
+        _username.text = userInfo._username;
+        // Earnings are shortened as on the ranking rows.
+        _userStats.text = "RANK: " + userInfo._rankNumber + "  WINS: " + userInfo._wins + "  EARNINGS: " + OperatorModule.SubstringValue(userInfo._earnings);
     }
 
     private void ClearLeaderboard()

@@ -17,6 +17,10 @@ public class MyAccountManager : UIFantasyPage
 	[SerializeField] private Text _loyaltyBalance = default;
     [SerializeField] private Text _emailAddress = default;
 	[SerializeField] private InputField _redeemInputField = default;
+	[SerializeField] private InputField _currentPasswordInputField = default;
+	[SerializeField] private InputField _newPasswordInputField = default;
+	[SerializeField] private InputField _oldEmailInputField = default;
+	[SerializeField] private InputField _newEmailInputField = default;
     [SerializeField] private GameObject _prompt = default;
     [SerializeField] private GameObject _loading = default;
     [SerializeField] private Text _promptText = default;
@@ -46,6 +50,28 @@ public class MyAccountManager : UIFantasyPage
             // The code is cleared right after sending; the reply appears in the prompt.
             APIManager.Singleton.RedeemCode(_redeemInputField.text, RedeemCodeResponse);
             _redeemInputField.text = string.Empty;
+        }
+    }
+
+    public void ChangePassword()
+    {
+        if (!string.IsNullOrEmpty(_currentPasswordInputField.text) && !string.IsNullOrEmpty(_newPasswordInputField.text))
+        {
+            _loading.SetActive(true);
+            APIManager.Singleton.ChangePassword(_currentPasswordInputField.text, _newPasswordInputField.text, OnChangePasswordSuccessful, OnChangePasswordFailed, OnError);
+            _currentPasswordInputField.text = string.Empty;
+            _newPasswordInputField.text = string.Empty;
+        }
+    }
+
+    public void ChangeEmail()
+    {
+        if (!string.IsNullOrEmpty(_oldEmailInputField.text) && !string.IsNullOrEmpty(_newEmailInputField.text))
+        {
+            _loading.SetActive(true);
+            APIManager.Singleton.ChangeEmail(_oldEmailInputField.text, _newEmailInputField.text, OnChangeEmailSuccessful, OnChangeEmailFailed, OnError);
+            _oldEmailInputField.text = string.Empty;
+            _newEmailInputField.text = string.Empty;
         }
     }
 

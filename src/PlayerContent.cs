@@ -43,7 +43,7 @@ public class PlayerContent : MonoBehaviour {
 
     public void UpdateGamePlayerInfo()
     {
-
+        _gameManager.UpdatePlayerInfo(_playerData);
     }
 
     public void AddToSelectedPlayers()

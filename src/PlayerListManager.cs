@@ -99,8 +99,9 @@ public class PlayerListManager : MonoBehaviour {
 
             player.SetInfo(playerDataList[i]);
             player.gameObject.SetActive(true);
-            // New rows are parented directly under the position panel without being added to
-            // _playerGameObjects.
+            // New rows are parented directly under the position panel and kept in
+            // _playerGameObjects, whose add buttons HideAllAddButton and ShowAllAddButton switch.
+            _playerGameObjects.Add(player);
             if (playerDataList[0]._position == "C")
             {
                 player.transform.SetParent(_Cparent);
@@ -266,6 +267,7 @@ public class PlayerListManager : MonoBehaviour {
         _FInitialized = false;
         _GInitialized = false;
         _UInitialized = false;
+        _playerGameObjects.Clear();
         // Leaves the C panel shown as the default after clearing.
         OpenCPanel();
     }
