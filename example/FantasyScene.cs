@@ -81,6 +81,7 @@ public static partial class Scene
         global.name = "GlobalPrompt";
         var globalLogin = Btn("Login", global, "LOG IN");
 
+        Set(api, "_loading", loading);
         Set(api, "_gameManager", game);
         Set(api, "_mainMenuManager", menu);
         Set(api, "_gameListManager", lobby);

@@ -15,6 +15,9 @@ public sealed class App : IDisposable
     public readonly Host Host;
     public readonly string DataDir;
 
+    /// <summary>What the app printed while it started.</summary>
+    public readonly string Startup;
+
     public static void StartServer()
     {
         if (server != null) return;
@@ -44,11 +47,20 @@ public sealed class App : IDisposable
     {
         StartServer();
         EngineLoop.Clear();
+        // Handlers that the last scene's objects left on static events would run for this one too.
+        foreach (var type in new[] { typeof(DeviceChange), typeof(Soomla.Store.StoreEvents) })
+        {
+            foreach (var f in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+            }
+        }
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "app-tests", Guid.NewGuid().ToString("N"), "files");
         Environment.SetEnvironmentVariable("APP_DATA_DIR", DataDir);
         Environment.SetEnvironmentVariable("FB_PROFILE", facebookProfile);
         Console.SetOut(_output);
         Host = new Host();
+        Startup = _output.ToString();
     }
 
     /// <summary>Runs the commands and returns what they printed.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's WWW and WWWForm, over HttpClient (which follows the http_proxy
-// setting). error is null on success, "Could not connect ..." when no connection is made and
+// setting), one connection a request. error is null on success, "Could not connect ..." when no connection is made and
 // "CODE Reason" on an HTTP error status.
 using System;
 using System.Collections.Generic;
@@ -44,6 +44,7 @@ namespace UnityEngine
                     return result;
                 }
                 var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                request.Headers.ConnectionClose = true;
                 if (postData != null)
                 {
                     request.Content = new ByteArrayContent(postData);
