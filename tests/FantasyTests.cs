@@ -127,6 +127,22 @@ public class FantasyTests
     }
 
     [Fact]
+    public void LogInWithTheServerDownSaysItCouldNotConnect()
+    {
+        using var app = Open();
+        App.StopServer();
+        try
+        {
+            Assert.Contains("[toast] Could not connect. Please try again.", Login(app, "juan", "hoops123"));
+            Assert.True(app.Shown(F + "LOGIN"));
+        }
+        finally
+        {
+            App.StartServer();
+        }
+    }
+
+    [Fact]
     public void FacebookLoginSignsUpANewProfileLogsInAKnownOneAndCancels()
     {
         string id = Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -281,6 +297,8 @@ public class FantasyTests
         app.Run("tap " + Q(F) + " GoToPage 3", "tap " + Q(F + "CONTESTS/Games/#1/#0") + " OpenGame");
         Assert.Equal("BUDGET: 60,000", app.Text(Team + "GameInfo/gameBudget"));
         Assert.Equal(4, app.Host.Find(Panels + "C").transform.childCount);
+        app.Run("tap " + Q(Row(app, "C", "8,055")) + " UpdateGamePlayerInfo");
+        Assert.Equal("TEAM: Iloilo Dragons", app.Text(F + "CREATE A TEAM/Page1/PlayerInfo/playerTeam"));
         Add(app, "C", "8,055");
         Add(app, "C", "7,370");
         Assert.Equal("BUDGET: 44,575", app.Text(Team + "GameInfo/gameBudget"));

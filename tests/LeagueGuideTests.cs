@@ -15,12 +15,12 @@ public class LeagueGuideTests
         app.Run("wait 2.1");
         Assert.False(app.Shown("Splash"));
         Assert.True(app.Shown(Pages + "HOME"));
-        app.Run("tap Main GoToPage 1", "tap Main GoToPage 3", "tap Main GoToPage 1");
+        app.Run("tap Main GoToPage 3", "tap Main GoToPage 1");
         Assert.True(app.Shown(Pages + "TEAMS"));
-        app.Run("back");
+        app.Run("tap Main GoToPage 1", "back");
         Assert.True(app.Shown(Pages + "STATS"));
         Assert.Equal("STATS", app.Text("Main/Header/LeagueHeader/Title"));
-        app.Run("back", "back");
+        app.Run("back");
         Assert.True(app.Shown(Pages + "HOME"));
         Assert.False(app.Shown(Pages + "TEAMS"));
     }

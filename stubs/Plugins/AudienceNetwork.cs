@@ -14,7 +14,7 @@ namespace AudienceNetwork
     public delegate void FBNativeAdBridgeCallback();
     public delegate void FBNativeAdBridgeErrorCallback(string error);
 
-    public enum AdSize { BANNER_HEIGHT_50, BANNER_HEIGHT_90, RECTANGLE_HEIGHT_250 }
+    public enum AdSize { BANNER_HEIGHT_50 }
 
     public abstract class Ad
     {

@@ -39,7 +39,6 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameSeconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             foreach (var b in behaviours.ToArray())
             {
                 if (IsRunning(b) && started.Add(b)) Send(b, "Start");

@@ -76,8 +76,6 @@ namespace UnityEngine
         internal bool active = true;
         private Transform _transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -155,7 +153,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return "Untagged"; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -216,18 +213,10 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
 
-        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
-
         /// <summary>Calls the named method after time seconds of game time.</summary>
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
 
         public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
-        public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
-
-        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -237,12 +226,9 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
-        public Vector3 position { get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; } }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public Transform GetChild(int index) { return children[index]; }
 
@@ -276,14 +262,6 @@ namespace UnityEngine
         public Transform FindChild(string n) { return Find(n); }
 
         public void Translate(Vector3 translation) { localPosition = localPosition + translation; }
-
-        public void SetSiblingIndex(int index)
-        {
-            var list = parentTransform != null ? parentTransform.children : null;
-            if (list == null) return;
-            list.Remove(this);
-            list.Insert(Math.Min(index, list.Count), this);
-        }
 
         public IEnumerator GetEnumerator()
         {
@@ -346,7 +324,6 @@ namespace UnityEngine
                     var ct = (Transform)cc;
                     ct.localPosition = t.localPosition;
                     ct.localRotation = t.localRotation;
-                    ct.localScale = t.localScale;
                     if (t is RectTransform rt && ct is RectTransform crt)
                     {
                         crt.anchorMin = rt.anchorMin;

@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = EngineLoop.FrameSeconds;
-        public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -193,7 +192,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
 
