@@ -186,7 +186,7 @@ public class LeagueGuideTests
         {
             app.Run("tap Main GoToPage 7");
             Assert.Equal("Headline 1: Injury report", app.Text(feed + "/List/#0/Title"));
-            Assert.Equal(new System.DateTime(2026, 12, 12).ToShortDateString(), app.Text(feed + "/List/#0/Date"));
+            Assert.Equal(System.DateTime.Parse("Sat, 12 Dec 2026 10:00:00 GMT").ToShortDateString(), app.Text(feed + "/List/#0/Date"));
             var shown = app.Run("tap " + feed + " UpdateAndLoadWebView @" + feed + "/List/#2");
             Assert.Contains("[webview] load http://news.leaguegame.example/rss/3", shown);
             Assert.True(app.Get<UniWebView>(feed + "/WebView").IsShown);
