@@ -100,7 +100,7 @@ public static partial class Scene
         Set(api, "_responseHolder", responses);
         Set(api, "_accountValidationPrompt", validation);
         Set(api, "_globalPrompt", global);
-        Set(api, "_globalPromptText", global.transform.Find("Message").GetComponent<Text>());
+        Set(api, "_globalPromptText", Message(global));
         Set(api, "_globalPromptLoginButton", globalLogin.gameObject);
         return page;
     }
@@ -112,6 +112,11 @@ public static partial class Scene
         Label("Message", prompt, message);
         Btn("Close", prompt, "OK");
         return prompt;
+    }
+
+    private static Text Message(GameObject prompt)
+    {
+        return prompt.transform.Find("Message").GetComponent<Text>();
     }
 
     private static FacebookAds BuildAds(GameObject services)
@@ -145,7 +150,7 @@ public static partial class Scene
         Set(login, "_emailAddressInputField", Input("Email", forgot));
         var panel = Prompt(forgot, "");
         Set(login, "_forgotAccountPanel", panel);
-        Set(login, "_forgotAccountResponseText", panel.transform.Find("Message").GetComponent<Text>());
+        Set(login, "_forgotAccountResponseText", Message(panel));
         var busy = Node("Loading", forgot, false);
         Label("Label", busy, "Please wait...");
         Set(login, "_loadingPanel", busy);
@@ -212,7 +217,7 @@ public static partial class Scene
         Set(account, "_newEmailInputField", Input("NewEmail", go));
         var prompt = Prompt(go, "");
         Set(account, "_prompt", prompt);
-        Set(account, "_promptText", prompt.transform.Find("Message").GetComponent<Text>());
+        Set(account, "_promptText", Message(prompt));
         Set(account, "_loading", Node("Loading", go, false));
         return account;
     }
@@ -314,7 +319,7 @@ public static partial class Scene
         Set(game, "_titleModifyText", Label("Title", page2, "PICK YOUR LINEUP"));
         var prompt = Prompt(go, "");
         Set(game, "_budgetExceedPrompt", prompt);
-        Set(game, "_promptMessage", prompt.transform.Find("Message").GetComponent<Text>());
+        Set(game, "_promptMessage", Message(prompt));
         Set(game, "_selectPlayersPage", select);
         Set(game, "_yourLineupPage", lineup);
         Set(game, "_selectPlayersToggle", selectToggle);
@@ -395,7 +400,7 @@ public static partial class Scene
         var prompt = Prompt(go, "");
         Set(video, "_addFundsManager", funds);
         Set(video, "_prompt", prompt);
-        Set(video, "_promptText", prompt.transform.Find("Message").GetComponent<Text>());
+        Set(video, "_promptText", Message(prompt));
         var store = Add<InAppStore>(Node("Store", services));
         var blocker = Node("PurchaseBlocker", go, false);
         Set(store, "_blocker", blocker);

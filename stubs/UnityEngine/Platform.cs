@@ -154,9 +154,11 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool isPlaying { get { return false; } }
 
-        public void Play() { Console.WriteLine("[sound] " + name + " plays " + (clip != null ? clip.name : "nothing") + (mute ? " (muted)" : "")); }
+        public void Play() { Print(clip); }
         public void Stop() { }
-        public void PlayOneShot(AudioClip c) { Console.WriteLine("[sound] " + name + " plays " + (c != null ? c.name : "nothing") + (mute ? " (muted)" : "")); }
+        public void PlayOneShot(AudioClip c) { Print(c); }
+
+        private void Print(AudioClip c) { Console.WriteLine("[sound] " + name + " plays " + (c != null ? c.name : "nothing") + (mute ? " (muted)" : "")); }
     }
 
     /// <summary>Loads files from the Resources folder beside the program: PNG as Texture2D, other files as TextAsset.</summary>
