@@ -672,6 +672,8 @@ public class APIManager : MonoBehaviour
         	{
             		ParseTransactions(httpResponse.text);
         	}
+
+        	ShowOrHideLoadingPage(false);
     	}
         
 		private IEnumerator GETUserLeaderboardInfo (WWWForm form)
@@ -817,7 +819,7 @@ public class APIManager : MonoBehaviour
 			if (httpResponse.error != null) {
 
 			} else {
-
+				DisplayAccountInformation();
 			}
 		}
 

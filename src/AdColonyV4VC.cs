@@ -94,14 +94,10 @@ public class AdColonyV4VC : MonoBehaviour
 	{
 		if (success)
 		{
-			// The message text is fixed at 250 while the funds added use amount from the callback,
-			// so the two can differ.
-			_promptText.text = "You successfully received\n250 Fantasy Points!";
+			_promptText.text = "You successfully received\n" + amount + " Fantasy Points!";
 			_prompt.SetActive (true);
-			// Funds are added before UpdateInfo so the refreshed screen already shows the new
-			// balance.
+			// The account is refreshed once the funds are added.
 			APIManager.Singleton.AddFunds (amount);
-			_addFundsManager.UpdateInfo ();
 			SoundManager.Instance.PlayPointsReceivedSound ();
 		}
 	}	

@@ -74,16 +74,14 @@ public class BaseLineManager : MonoBehaviour
 		var group = 0;
 
 		// Groups hold up to _countLimitPerGroup items each. With a limit of 10, 25 items give
-		// 25/10 = 2 and 5 items give 0, which becomes 1.
-		if ((json ["Baseline"].Count / _countLimitPerGroup) <= 1) {
+		// 3 groups holding 10, 10 and 5, and 5 items give 1.
+		if (json ["Baseline"].Count <= _countLimitPerGroup) {
 			group = 1;
 		} else {
-			 group = json ["Baseline"].Count / _countLimitPerGroup;
+			 group = (json ["Baseline"].Count + _countLimitPerGroup - 1) / _countLimitPerGroup;
 		}
 
-		// One more group than computed is created, so leftover items have a place. With 25 items,
-		// 3 groups hold 10, 10 and 5.
-		for (int i = 0; i < group + 1 ; i++) {
+		for (int i = 0; i < group ; i++) {
 			var newsItemPrefabParent = Instantiate (_newsItemPrefabParent);
 			newsItemPrefabParent.transform.SetParent (_newsItemParent);
 
@@ -156,7 +154,7 @@ public class BaseLineManager : MonoBehaviour
 		// The button is parented after the groups, so it sits at the end of the list.
 		_moreNewsButtonObject = Instantiate (_moreNewsButtonPrefab);
 		_moreNewsButtonObject.transform.SetParent (_newsItemParent);
-		_moreNewsButtonObject.SetActive (true);
+		_moreNewsButtonObject.SetActive (parentsCreated.Count > 1);
 		_moreNewsButtonObject.GetComponent<LayoutElement> ().minHeight = Screen.height / 25f;
 
 		Loading.Instance.DisplayOrHideLoading (false);

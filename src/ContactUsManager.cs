@@ -16,10 +16,13 @@ public class ContactUsManager : UIFantasyPage {
 	private GameObject _prompt;
 	
 	/// <summary>
-	/// Fields are sent as typed, even when empty. The inputs are cleared and the prompt shown only
+	/// Nothing is sent while a field is empty. The inputs are cleared and the prompt shown only
 	/// when the API invokes the callback.
 	/// </summary>
 	public void SendComment () {
+		if (IsEmpty (_nameInputField.text) || IsEmpty (_emailAddressInputField.text) || IsEmpty (_commentInputField.text))
+			return;
+
 		var contactData = new ContactUsData ();
 		contactData._name = _nameInputField.text;
 		contactData._emailAddress = _emailAddressInputField.text;

@@ -284,6 +284,8 @@ public class InfoPage : UIFantasyPage
 		}
 		else if (_currentPageIdx == _contentPages.Count - 1)
 		{
+            RemoveVideo();
+
             if (_nextButton.activeSelf == true)
             {
                 _nextButton.SetActive(false);

@@ -80,16 +80,16 @@ public class MainMenuPage : MonoBehaviour {
 
         int count = 0;
         // Works out how many group parents to build. With a limit of 10, ten or fewer items give
-        // count 1. Twenty-five items give 25 / 10 = 2 in integer division.
+        // count 1. Twenty-five items give 3 groups: 10, 10 and 5.
         if ((float)jsonNode["News"].Count / (float)_countLimitPerGroup <= 1f) {
             count = 1;
         }
         else {
-            count = (int)jsonNode["News"].Count / _countLimitPerGroup;
+            count = (jsonNode["News"].Count + _countLimitPerGroup - 1) / _countLimitPerGroup;
         }
 
         //	create parents
-        for (int i = 0; i < count + 1; i++) {
+        for (int i = 0; i < count; i++) {
             var parent = Instantiate(_newsItemPrefabParent);
             parent.transform.SetParent(_newsItemParent);
             if (i == 0) {
@@ -154,7 +154,7 @@ public class MainMenuPage : MonoBehaviour {
 
         _moreNewsButtonObject = Instantiate(_moreNewsButtonPrefab);
         _moreNewsButtonObject.transform.SetParent(_newsItemParent);
-        _moreNewsButtonObject.SetActive(true);
+        _moreNewsButtonObject.SetActive(parentsCreated.Count > 1);
         // The more-news button height follows the screen height. At 1920 pixels it is 76.8.
         _moreNewsButtonObject.GetComponent<LayoutElement>().minHeight = Screen.height / 25f;
         Loading.Instance.DisplayOrHideLoading(false);

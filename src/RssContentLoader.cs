@@ -43,12 +43,7 @@ public class RssContentLoader : MonoBehaviour
 
 	private void LoadRssInfo(bool isConnectedToInternet)
 	{
-		if (!isConnectedToInternet) {
-			// Once this falls back, _url stays pointed at the local file for every later OnEnable.
-			_url = PathHelper.ExternalQUAVITIAFantasyNews;
-		}
-
-		rssReader = new RssReader (_url);
+		rssReader = new RssReader (isConnectedToInternet ? _url : PathHelper.ExternalQUAVITIAFantasyNews);
 		_rssNewsLoader.LoadRssData (rssReader.rowNews);
 	}
 

@@ -66,8 +66,7 @@ public class TransactionHistoryManager : UIFantasyPage
 	private SizeFitter _sizeFitter = null;
 
 	/// <summary>
-	/// The loading page stays up until DisplayTransactions hides it, so a request that never
-	/// answers leaves it showing.
+	/// The loading page stays up until the request has answered, whatever the outcome.
 	/// </summary>
 	private void OnEnable()
 	{

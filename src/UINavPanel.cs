@@ -24,17 +24,11 @@ public class UINavPanel : MonoBehaviour {
         CheckForNativeWebViews();
     }
 
+    /// <summary>
+    /// Shows the web view again if the panel hid it on enable, however the panel closed.
+    /// </summary>
     private void OnDisable() {
         CancelInvoke("HideNavPanel");
-    }
-
-    /// <summary>
-    /// Hides the background image and this panel, then shows the web view again if the panel hid it
-    /// on enable.
-    /// </summary>
-    private void HideNavPanel() {
-        transform.parent.GetComponentInChildren<UINavBGImage>().gameObject.SetActive(false);
-        this.gameObject.SetActive(false);
         if (didSomethingOnAWebView) {
             if (Main.CurrentWebView) {
                 Main.CurrentWebView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
@@ -43,12 +37,20 @@ public class UINavPanel : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Hides the background image and this panel.
+    /// </summary>
+    private void HideNavPanel() {
+        transform.parent.GetComponentInChildren<UINavBGImage>().gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
+    }
+
     private void CheckForNativeWebViews() {
         if (Main.CurrentWebView) {
             Main.CurrentWebView.Hide(false, UniWebViewTransitionEdge.None, 0.4f, null);
         }
 
-        // Set even when no web view exists, so HideNavPanel shows whichever web view is open when
+        // Set even when no web view exists, so OnDisable shows whichever web view is open when
         // it runs.
         didSomethingOnAWebView = true;
     }

@@ -247,7 +247,10 @@ public class FantasyTests
         using var app = Open();
         var page = F + "CONTACT US/";
         app.Run("tap " + Q(F) + " GoToPage 11", "type " + Q(page + "Name") + " Juan", "type " + Q(page + "Email") + " juan@example.com",
-            "type " + Q(page + "Comment") + " \"More contests please\"", "tap " + Q(page) + " SendComment");
+            "tap " + Q(page) + " SendComment");
+        Assert.False(app.Shown(page + "Prompt"));
+        Assert.Equal("Juan", app.Get<InputField>(page + "Name").text);
+        app.Run("type " + Q(page + "Comment") + " \"More contests please\"", "tap " + Q(page) + " SendComment");
         Assert.True(app.Shown(page + "Prompt"));
         Assert.Equal("", app.Get<InputField>(page + "Comment").text);
     }
@@ -449,6 +452,8 @@ public class FantasyTests
         Assert.Equal("2 of 2", app.Text(page + "Page"));
         app.Run("tap " + Q(page) + " GoToFirstPage");
         Assert.Equal("1 of 2", app.Text(page + "Page"));
+        Token(user, password);
+        app.Run("tap " + Q(F) + " GoToPage 0", "tap " + Q(F) + " GoToPage 8");
         Assert.False(app.Shown("Loading/Overlay"));
     }
 
@@ -464,8 +469,11 @@ public class FantasyTests
         app.Run("tap Services/RewardedVideo PlayV4VC");
         Assert.Equal("You successfully received\n250 Fantasy Points!", app.Text(page + "Prompt/Message"));
         Assert.Equal(1250, Balance(user));
-        app.Run("tap " + Q(F) + " GoToPage 0", "tap " + Q(F) + " GoToPage 9");
         Assert.Equal("Balance: 1,250 FP", app.Text(page + "Balance"));
+        AdColony.OnV4VCResult(true, "Fantasy Points", 100);
+        app.Run("wait 0");
+        Assert.Equal("You successfully received\n100 Fantasy Points!", app.Text(page + "Prompt/Message"));
+        Assert.Equal("Balance: 1,350 FP", app.Text(page + "Balance"));
         app.Run("tap Services/RewardedVideo PlayV4VCAd other true false");
         Assert.StartsWith("Either there are currently no videos available", app.Text(page + "Prompt/Message"));
         Assert.Contains("[store] purchase of fantasy_pesos_5000 cancelled (not paid)", app.Run("tap Services/Store BuyItem fantasy_pesos_5000"));
@@ -473,8 +481,8 @@ public class FantasyTests
         Soomla.Store.StoreInventory.AnswerPaid = true;
         try { app.Run("tap Services/Store BuyItem fantasy_pesos_5000"); }
         finally { Soomla.Store.StoreInventory.AnswerPaid = false; }
-        Assert.Equal(1250, Balance(user));
-        Assert.Equal("Balance: 1,250 FP", app.Text(page + "Balance"));
+        Assert.Equal(1350, Balance(user));
+        Assert.Equal("Balance: 1,350 FP", app.Text(page + "Balance"));
     }
 
     [Fact]
@@ -530,6 +538,7 @@ public class FantasyTests
         Assert.True(app.Shown(page + "Next"));
         Assert.Contains("[webview] show http://news.leaguegame.example/videos/how-to-play-taglish", app.Run("tap " + Q(page) + " GoToPageByIcon @" + Q(page + "Carousel/Icons/#0")));
         Assert.False(app.Shown(page + "Previous"));
+        Assert.Contains("[webview] hide", app.Run("tap " + Q(page) + " GoToPageByIcon @" + Q(page + "Carousel/Icons/#2")));
 
         app.Run("tap " + Q(F) + " GoToPage 13");
         Assert.Equal("What we collect", app.Text(F + "PRIVACY POLICY/Pages/#0/Title"));

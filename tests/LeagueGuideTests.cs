@@ -139,6 +139,7 @@ public class LeagueGuideTests
         var content = app.Host.Find(page + "/NewsList/Content").transform;
         Assert.Equal(10, content.GetChild(0).childCount);
         Assert.False(content.GetChild(1).gameObject.activeSelf);
+        Assert.True(app.Shown(page + "/NewsList/Content/MoreNews(Clone)"));
         app.Run("tap " + page + " AddMoreNews");
         Assert.True(content.GetChild(1).gameObject.activeSelf);
         Assert.False(app.Shown(page + "/NewsList/Content/MoreNews(Clone)"));
@@ -166,11 +167,19 @@ public class LeagueGuideTests
     {
         using var app = new App();
         var page = Pages + "NEWS/BaselinePage";
+        // Exactly 20 stories fill two groups.
+        var stories = System.Text.Json.Nodes.JsonNode.Parse(new System.Net.Http.HttpClient().GetStringAsync("http://127.0.0.1:" + App.Port + "/baseline.json").Result)["Baseline"].AsArray();
+        while (stories.Count < 20) stories.Add(stories[stories.Count - 1].DeepClone());
+        var file = Path.Combine(app.DataDir, "baseline.json");
+        File.WriteAllText(file, "{\"Baseline\":" + stories.ToJsonString() + "}");
+        Scene.Set(app.Get<BaseLineManager>(page), "_url", new Uri(file).AbsoluteUri);
         app.Run("tap Main GoToPage 6", "tap " + Pages + "NEWS GoToBaseLine");
         var content = app.Host.Find(page + "/NewsList/Content").transform;
-        Assert.Equal(10, content.GetChild(0).childCount);
-        Assert.Equal(1, content.GetChild(1).childCount);
+        Assert.Equal(3, content.childCount);
+        Assert.Equal(10, content.GetChild(1).childCount);
+        Assert.True(app.Shown(page + "/NewsList/Content/MoreNews(Clone)"));
         app.Run("tap " + page + " AddMoreNews", "wait 1");
+        Assert.False(app.Shown(page + "/NewsList/Content/MoreNews(Clone)"));
         Assert.True(app.Get<ScrollRect>(page + "/NewsList").enabled);
         app.Run("tap " + page + " SetNewsFullInfo @" + page + "/NewsList/Content/#0/#0");
         Assert.Equal("Baseline 1: Comets' rookie drops 30 in debut\n", app.Text(page + "/NewsInfo/Title"));
@@ -180,24 +189,26 @@ public class LeagueGuideTests
     [Fact]
     public void RssHeadlinesOpenInTheWebViewAndFallBackToTheSavedCopy()
     {
-        var dataDir = Path.Combine(Path.GetTempPath(), "app-tests", Guid.NewGuid().ToString("N"), "files");
         var feed = Pages + "HEADLINES/Feed";
-        using (var app = new App(dataDir))
-        {
-            app.Run("tap Main GoToPage 7");
-            Assert.Equal("Headline 1: Injury report", app.Text(feed + "/List/#0/Title"));
-            Assert.Equal(System.DateTime.Parse("Sat, 12 Dec 2026 10:00:00 GMT").ToShortDateString(), app.Text(feed + "/List/#0/Date"));
-            var shown = app.Run("tap " + feed + " UpdateAndLoadWebView @" + feed + "/List/#2");
-            Assert.Contains("[webview] load http://news.leaguegame.example/rss/3", shown);
-            Assert.True(app.Get<UniWebView>(feed + "/WebView").IsShown);
-            Assert.True(app.Shown(feed + "/Header"));
-        }
+        using var app = new App();
+        app.Run("tap Main GoToPage 7");
+        Assert.Equal("Headline 1: Injury report", app.Text(feed + "/List/#0/Title"));
+        Assert.Equal(System.DateTime.Parse("Sat, 12 Dec 2026 10:00:00 GMT").ToShortDateString(), app.Text(feed + "/List/#0/Date"));
+        var shown = app.Run("tap " + feed + " UpdateAndLoadWebView @" + feed + "/List/#2");
+        Assert.Contains("[webview] load http://news.leaguegame.example/rss/3", shown);
+        Assert.True(app.Get<UniWebView>(feed + "/WebView").IsShown);
+        Assert.True(app.Shown(feed + "/Header"));
         App.StopServer();
         try
         {
-            using var offline = new App(dataDir);
-            offline.Run("tap Main GoToPage 7");
-            Assert.Equal(6, offline.Host.Find(feed + "/List").transform.childCount);
+            app.Run("tap Main GoToPage 0", "tap Main GoToPage 7");
+            Assert.Equal(6, app.Host.Find(feed + "/List").transform.childCount);
+            // Back online, the next visit downloads the feed again.
+            App.StartServer();
+            app.Run("tap Main GoToPage 0");
+            File.Delete(PathHelper.ExternalQUAVITIAFantasyNews);
+            app.Run("tap Main GoToPage 7");
+            Assert.Equal(6, app.Host.Find(feed + "/List").transform.childCount);
         }
         finally
         {
@@ -216,7 +227,9 @@ public class LeagueGuideTests
         app.Run("tap Main/Header/LeagueHeader/Menu Tap");
         Assert.True(app.Shown("NavPanel"));
         Assert.False(app.Get<UniWebView>(Pages + "NEWS/SocialPage/WebView").IsShown);
-        app.Run("wait 4.1");
+        app.Run("tap Main/Header/LeagueHeader/Menu Tap");
+        Assert.True(app.Get<UniWebView>(Pages + "NEWS/SocialPage/WebView").IsShown);
+        app.Run("tap Main/Header/LeagueHeader/Menu Tap", "wait 4.1");
         Assert.False(app.Shown("NavPanel"));
         Assert.True(app.Get<UniWebView>(Pages + "NEWS/SocialPage/WebView").IsShown);
     }
