@@ -94,7 +94,8 @@ public class Host
         var selectable = target.GetComponent<Selectable>();
         if (selectable != null && !selectable.IsInteractable()) throw new InvalidOperationException(args[1] + " is not interactable");
         var values = args.Skip(3).ToList();
-        foreach (var component in target.GetComponents<MonoBehaviour>())
+        // After the components, the object itself: a prompt's close button calls its SetActive(false).
+        foreach (var component in target.GetComponents<MonoBehaviour>().Cast<object>().Append(target))
         {
             var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(m => m.Name == args[2] && m.GetParameters().Length == values.Count);

@@ -205,7 +205,7 @@ public class FantasyTests
         Login(app, "pedro", "rebound7");
         Assert.Equal("<color=#CF7F00FF>Pedro Penduko</color> 3,000 FPs", app.Text(F + "MAIN MENU/Account"));
         Assert.True(app.Shown("Main/Pages/PBA FANTASY/ValidationPrompt"));
-        app.Host.Find("Main/Pages/PBA FANTASY/ValidationPrompt").SetActive(false);
+        app.Run("tap \"Main/Pages/PBA FANTASY/ValidationPrompt\" SetActive false");
         app.Run("tap " + Q(F) + " GoToPage 4", "tap " + Q(F) + " GoToPage 0");
         Assert.False(app.Shown("Main/Pages/PBA FANTASY/ValidationPrompt"));
     }

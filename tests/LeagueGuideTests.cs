@@ -147,6 +147,7 @@ public class LeagueGuideTests
         app.Run("tap " + page + " SetNewsFullInfo @" + page + "/NewsList/Content/#1/#1");
         Assert.True(app.Shown(page + "/NewsInfo"));
         Assert.StartsWith("Full story 12.", app.Text(page + "/NewsInfo/DescriptionBox/Description"));
+        Assert.Equal(Screen.width, app.Get<LayoutElement>(page + "/NewsInfo/DescriptionBox").minWidth);
         Assert.Contains("[share] Share via... \"League News 12:", app.Run("tap " + page + " ShareNews"));
         app.Run("tap " + page + " GoToNewsList");
         Assert.True(app.Shown(page + "/NewsList"));

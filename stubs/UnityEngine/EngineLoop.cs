@@ -184,7 +184,13 @@ namespace UnityEngine
             if (t.parentTransform != null) t.parentTransform.children.Remove(t);
             else roots.Remove(g);
             t.parentTransform = null;
-            foreach (var o in Walk(g).ToList())
+            var all = Walk(g).ToList();
+            // As in Unity, every component of the objects gets OnDisable before any of them is gone.
+            foreach (var o in all)
+            {
+                foreach (var c in o.components.ToArray()) Sleep(c);
+            }
+            foreach (var o in all)
             {
                 foreach (var c in o.components.ToArray()) DestroyComponent(c);
                 o.destroyed = true;
