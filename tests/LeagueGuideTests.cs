@@ -169,7 +169,7 @@ public class LeagueGuideTests
         using var app = new App();
         var page = Pages + "NEWS/BaselinePage";
         // Exactly 20 stories fill two groups.
-        var stories = System.Text.Json.Nodes.JsonNode.Parse(new System.Net.Http.HttpClient().GetStringAsync("http://127.0.0.1:" + App.Port + "/baseline.json").Result)["Baseline"].AsArray();
+        var stories = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")))["baseline"].AsArray();
         while (stories.Count < 20) stories.Add(stories[stories.Count - 1].DeepClone());
         var file = Path.Combine(app.DataDir, "baseline.json");
         File.WriteAllText(file, "{\"Baseline\":" + stories.ToJsonString() + "}");
