@@ -398,7 +398,6 @@ public static partial class Scene
         foreach (var pack in new[] { "5000", "12500", "40000", "70000", "150000" }) Btn("Buy" + pack, go, pack + " FP");
         var video = Add<AdColonyV4VC>(Node("RewardedVideo", services));
         var prompt = Prompt(go, "");
-        Set(video, "_addFundsManager", funds);
         Set(video, "_prompt", prompt);
         Set(video, "_promptText", Message(prompt));
         var store = Add<InAppStore>(Node("Store", services));

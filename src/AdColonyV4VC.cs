@@ -7,12 +7,6 @@ using UnityEngine.UI;
 public class AdColonyV4VC : MonoBehaviour 
 {
 	/// <summary>
-	/// The add funcs manager.
-	/// </summary>
-	[SerializeField]
-	private AddFundsManager _addFundsManager = null;
-
-	/// <summary>
 	/// The prompt.
 	/// </summary>
 	[SerializeField]
