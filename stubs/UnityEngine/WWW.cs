@@ -31,6 +31,7 @@ namespace UnityEngine
             client = client ?? new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
             System.Threading.Interlocked.Increment(ref pending);
             _task = Send(url, postData, headers);
+            _task.ContinueWith(t => System.Threading.Interlocked.Decrement(ref pending), TaskContinuationOptions.ExecuteSynchronously);
         }
 
         private static async Task<Result> Send(string url, byte[] postData, Dictionary<string, string> headers)
@@ -62,10 +63,6 @@ namespace UnityEngine
             catch (Exception e)
             {
                 result.error = "Could not connect to host: " + e.Message;
-            }
-            finally
-            {
-                System.Threading.Interlocked.Decrement(ref pending);
             }
             return result;
         }
