@@ -539,7 +539,7 @@ public class APIManager : MonoBehaviour
         
    	 private IEnumerator GETLogin (LoginData loginData, bool isFBLogin, string fbUsername, string fbEmailAddress, string fbUserId)
     	{
-        	string url = QUAVITIA_FANTASY_API_MAIN_URL + QUAVITIA_FANTASY_API_LOGIN_URL + loginData._username + "/" + loginData._password;
+        	string url = QUAVITIA_FANTASY_API_MAIN_URL + QUAVITIA_FANTASY_API_LOGIN_URL + loginData._username + "/" + Uri.EscapeDataString(loginData._password);
         
         	WWW httpResponse = new WWW(url);
         
@@ -790,6 +790,7 @@ public class APIManager : MonoBehaviour
 
 			if (httpResponse.error != null) {
 				_isSignUpSuccessful = false;
+				SignUpResponse(COULD_NOT_CONNECT);
 			} else {
 				ParseSignUp (httpResponse.text, signUpViaFB);
 			}
@@ -920,7 +921,8 @@ public class APIManager : MonoBehaviour
         
         	if(httpResponse.error != null)
         	{
-            
+            		ShowOrHideLoadingPage(false);
+            		_gameManager.DisplayPrompt("Error. Please try again later.");
         	}
         	else
         	{
@@ -938,7 +940,8 @@ public class APIManager : MonoBehaviour
         
         	if(httpResponse.error != null)
         	{
-            
+            		ShowOrHideLoadingPage(false);
+            		_gameManager.DisplayPrompt("Error. Please try again later.");
         	}
         	else
         	{
@@ -1109,6 +1112,7 @@ public class APIManager : MonoBehaviour
 					if(errorMsg.Contains("already in use"))
 					{
 					}
+					SignUpResponse(errorMsg);
 				}
 				else
 				{
@@ -1682,6 +1686,7 @@ public class APIManager : MonoBehaviour
 
 	public void LoginAuto()
 	{
+		_onLogOut = new EventCallBack (OnLogoutAccount);
 		OnLogIn();
 		_screenManager.GoToPage(0);
 	}

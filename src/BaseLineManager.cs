@@ -69,6 +69,11 @@ public class BaseLineManager : MonoBehaviour
 
 	private void OnTextDownloaded (string text, string transactionId) 
 	{
+		// A second request, sent while the first was pending, builds nothing more.
+		if (_isLoaded) {
+			return;
+		}
+
 		var json = JSONNode.Parse (text);
 
 		var group = 0;
@@ -146,7 +151,7 @@ public class BaseLineManager : MonoBehaviour
 
 		_newsItemParent.GetComponent<SizeFitter> ().Refresh ();
 
-		if (parentsCreated.Count > 0) {
+		if (_newsObjects.Count > 0) {
 			// The scroll speed comes from the height of the first row. A row of 100 gives 250
 			// units per second.
 			_translateSpeed = parentsCreated [0].transform.GetChild (0).GetComponent<LayoutElement> ().minHeight * 2.5f;

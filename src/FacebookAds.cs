@@ -44,7 +44,7 @@ public class FacebookAds : MonoBehaviour
 	private void Start()
 	{
 		// Only the banner loads on start; interstitial and native load only when their public
-		// methods are called.
+		// methods are called and their display flag is set.
 		if (_displayBanner)
 		{
 			LoadBannerAd ();
@@ -56,7 +56,10 @@ public class FacebookAds : MonoBehaviour
 	/// </summary>
 	public void LoadInterstitialAd()
 	{
-		_facebookInterstitial.LoadInterstitialAd ();
+		if (_displayInterstitial)
+		{
+			_facebookInterstitial.LoadInterstitialAd ();
+		}
 	}
 
 	/// <summary>
@@ -72,6 +75,9 @@ public class FacebookAds : MonoBehaviour
 	/// </summary>
 	public void LoadFacebookNativeAd()
 	{
-		_facebookNativeAd.LoadNativeAd ();
+		if (_displayNativeAd)
+		{
+			_facebookNativeAd.LoadNativeAd ();
+		}
 	}
 }

@@ -43,8 +43,7 @@ public class FacebookBanner : MonoBehaviour
 
 		// On other platforms _width and _height stay 0, so the banner is placed at offset 0.
 		_currentOrientation = Screen.orientation; 
-		// Not unsubscribed in OnDestroy, so the handler stays registered on the event after this
-		// object is destroyed.
+		// Unsubscribed in OnDestroy.
 		DeviceChange.OnOrientationChange += OnOrientationChanged;
 	}
 
@@ -150,6 +149,18 @@ public class FacebookBanner : MonoBehaviour
 
 	private void OnDestroy()
 	{
+		DeviceChange.OnOrientationChange -= OnOrientationChanged;
+
+		if (_banneradPortraitView)
+		{
+			_banneradPortraitView.Dispose();
+		}
+
+		if (_banneradLandscapeView)
+		{
+			_banneradLandscapeView.Dispose();
+		}
+
 		Debug.Log("AdViewTest was destroyed!");
 	}
 

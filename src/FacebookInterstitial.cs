@@ -12,7 +12,9 @@ public class FacebookInterstitial : MonoBehaviour
 
 	public void LoadInterstitialAd()
 	{
-		// Each call creates a new ad and replaces the reference to the previous one.
+		// Each call creates a new ad and replaces the previous one, which is disposed first.
+		if (_interstitialAd)
+			_interstitialAd.Dispose();
 		_interstitialAd = new InterstitialAd("YOUR_FACEBOOK_INTERSTITIAL_PLACEMENT_ID");
 		_interstitialAd.Register(gameObject);
 		

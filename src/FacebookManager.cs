@@ -153,6 +153,10 @@ public class FacebookManager : MonoBehaviour
 
             APIManager.Singleton.LoginAccount(loginData, OnFBLogOut, OnFBLogIn, true, _fbUsername, _fbEmailAddress, _fbUserId);
 		}
+		else
+		{
+            _loading.SetActive(false);
+		}
 	}
 
 	#region Share

@@ -1,3 +1,4 @@
+using System.Collections;
 using AudienceNetwork;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +24,9 @@ public class FacebookNative : MonoBehaviour
 
 	public void LoadNativeAd()
 	{
+		// An earlier ad is disposed before it is replaced.
+		if (_nativeAd)
+			_nativeAd.Dispose();
 		var nativeAd = new NativeAd("YOUR_FACEBOOK_NATIVE_PLACEMENT_ID");
 		_nativeAd = nativeAd;
 		// Only _callToActionButton is registered as clickable.
@@ -30,10 +34,8 @@ public class FacebookNative : MonoBehaviour
 		
 		// Set delegates to get notified on changes or when the user interacts with the ad.
 		nativeAd.NativeAdDidLoad = delegate() {
-			// LoadCoverImage is started with the icon URL, and IconImage is read right away,
-			// before the coroutine has finished.
-			StartCoroutine(nativeAd.LoadCoverImage(nativeAd.IconImageURL));
-			_image.sprite = nativeAd.IconImage;
+			// IconImage is read once LoadIconImage has finished.
+			StartCoroutine(LoadIconImage(nativeAd));
 		};
 		nativeAd.NativeAdDidFailWithError = delegate(string error) {
 			Debug.Log("Native ad failed to load with error: " + error);
@@ -46,6 +48,12 @@ public class FacebookNative : MonoBehaviour
 		};
 
 		nativeAd.LoadAd();
+	}
+
+	private IEnumerator LoadIconImage(NativeAd nativeAd)
+	{
+		yield return nativeAd.LoadIconImage(nativeAd.IconImageURL);
+		_image.sprite = nativeAd.IconImage;
 	}
 
 	private void OnDestroy()

@@ -325,6 +325,7 @@ public class GameManager : UIFantasyPage {
 				allow = false;
 				DisplayPrompt ("You have already picked this player.");
 				SoundManager.Instance.PlayCantSelectPlayerButtonSound ();
+				break;
 			}
 
 			// Compared with the remaining budget: a salary of 9,000 is refused when 8,000 is left.
@@ -332,6 +333,7 @@ public class GameManager : UIFantasyPage {
 				allow = false;
 				 SoundManager.Instance.PlayCantSelectPlayerButtonSound ();
 				 DisplayPrompt ("By selecting this player you will exceed your budget.\nPlease pick another player.\nThank you.");
+				break;
 			}
 
 			

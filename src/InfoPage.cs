@@ -69,6 +69,11 @@ public class InfoPage : UIFantasyPage
 		_height = Screen.height;
 	}
 
+	private void OnDestroy()
+	{
+		DeviceChange.OnOrientationChange -= OnOrientationChanged;
+	}
+
 	private void OnOrientationChanged(ScreenOrientation orientation)
 	{
 		Debug.Log("Current screen orientation: " + orientation + " width: " + _width + " height: " + _height);

@@ -76,6 +76,8 @@ public class MainMenuPage : MonoBehaviour {
     }
 
     private void OnTextDownloaded(string text, string transactionId) {
+        // A second request, sent while the first was pending, builds nothing more.
+        if (_isLoaded) { return; }
         JSONNode jsonNode = JSONNode.Parse(text);
 
         int count = 0;
@@ -146,7 +148,7 @@ public class MainMenuPage : MonoBehaviour {
         // height.
         _newsItemParent.GetComponent<SizeFitter>().Refresh();
 
-        if (parentsCreated.Count > 0) {
+        if (_newsObjects.Count > 0) {
             // Scroll speed for revealing a group is set from the first card's height. With a
             // minHeight of 200, the speed is 500.
             _translateSpeed = parentsCreated[0].transform.GetChild(0).GetComponent<LayoutElement>().minHeight * 2.5f;

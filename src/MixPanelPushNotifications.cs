@@ -57,10 +57,12 @@ public class MixPanelPushNotifications : MonoBehaviour
                     _mixPanelActivity.Call("SetContext", _activityContext);
 
                     // The Java-side initialization is posted to the Android UI thread rather than
-                    // called from Unity's thread.
+                    // called from Unity's thread; the id is read here first, as PlayerPrefs works
+                    // only on Unity's thread.
+                    var distinctId = GetDistinctId();
                     _activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                         {
-                            _mixPanelActivity.Call("InitializeMixPanel", GetDistinctId(), _projectTokens, _senderID);
+                            _mixPanelActivity.Call("InitializeMixPanel", distinctId, _projectTokens, _senderID);
                         }));
                 }
             }

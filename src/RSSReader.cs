@@ -28,6 +28,7 @@ public class RssReader
 		rssDoc = new XmlDocument ();
 		rssDoc.XmlResolver = null;
 		rssDoc.Load (rssReader);
+		rssReader.Close ();
 
 		for (int i = 0; i < rssDoc.ChildNodes.Count; i++)
 		{
@@ -59,9 +60,9 @@ public class RssReader
 				item.title = nodeItem ["title"].InnerText;
 				item.link = nodeItem ["link"].InnerText;
 				string str = nodeItem ["pubDate"].InnerText;
-				// Parsing uses the device culture; the stored date is the short date string in
-				// that same culture.
-				DateTime time = DateTime.Parse (str);
+				// The feed's date is parsed in the invariant culture, as RSS writes it; the stored
+				// date is the short date string in the device culture.
+				DateTime time = DateTime.Parse (str, System.Globalization.CultureInfo.InvariantCulture);
 				item.date = time.ToShortDateString();
 				rowNews.items.Add (item);
 			}

@@ -31,8 +31,9 @@ public class ToggleGroupManager : MonoBehaviour
 
         foreach (var t in toggles)
         {
-            // Matching is done by name, so toggles with the same name are all highlighted.
-            if (t.name == activeToggle.name)
+            // Matching is done by name, so toggles with the same name are all highlighted; with
+            // none on, none is.
+            if (activeToggle != null && t.name == activeToggle.name)
             {
                 t.GetComponent<GameOption>().SetActiveColor();
             }
@@ -42,6 +43,6 @@ public class ToggleGroupManager : MonoBehaviour
             }
         }
 
-        Debug.Log("Toggle Name: " + activeToggle.name);
+        Debug.Log("Toggle Name: " + (activeToggle != null ? activeToggle.name : string.Empty));
     }
 }

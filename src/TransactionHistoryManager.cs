@@ -136,9 +136,8 @@ public class TransactionHistoryManager : UIFantasyPage
 	/// </summary>
 	public void GoToFirstPage()
 	{
-		// Requests page 0 while the other paths treat 1 as the lowest page, so _currentPage may
-		// come back as 0 from this request.
-		APIManager.Singleton.DisplayTransactions (0);
+		// Page 1 is the lowest page, as on the other paths.
+		APIManager.Singleton.DisplayTransactions (1);
 		_previousPage.interactable = false;
 		_goToFirstPage.interactable = false;
 

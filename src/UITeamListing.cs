@@ -30,13 +30,20 @@ public class UITeamListing : UIScrollView
         var teams = tPage.MainScripReferece.Teams.OrderBy(o => o.name).ToList();
 
         var iterator = 0;
-        // The loop runs ceil(count / 2) times. With 6 teams, rows use indices 0/1, 2/3 and 4/5. An
-        // odd count makes the last row read past the end of the list.
+        // The loop runs ceil(count / 2) times. With 6 teams, rows use indices 0/1, 2/3 and 4/5. With
+        // an odd count the last row shows its left team only.
         for (var i = 0; i < teams.ToArray().Length * 0.5; i++)
         {
             UITeamItem item = Instantiate(itemPrefab) as UITeamItem;
             item.Team1Data = teams[i + iterator];
-            item.Team2Data = teams[i + (iterator + 1)];
+            if (i + iterator + 1 < teams.Count)
+            {
+                item.Team2Data = teams[i + (iterator + 1)];
+            }
+            else
+            {
+                item.GetComponentInChildren<UITeamItem_TeamRight>().gameObject.SetActive(false);
+            }
             
             item.transform.SetParent(GetComponentInChildren<VerticalLayoutGroup>().transform);
             item.gameObject.SetActive(true);

@@ -87,27 +87,25 @@ namespace AudienceNetwork
 
         public string IconImageURL { get; private set; }
         public Sprite IconImage { get; private set; }
-        public Sprite CoverImage { get; private set; }
 
         public void RegisterGameObjectForImpression(GameObject gameObject, Button[] clickableButtons) { }
 
-        /// <summary>The stand-in's ad carries a blank icon.</summary>
+        /// <summary>The stand-in's ad carries a blank icon, downloaded by LoadIconImage.</summary>
         public void LoadAd()
         {
             LoadNextFrame(() =>
             {
                 IconImageURL = "blank:icon";
-                IconImage = Sprite.Create(new Texture2D(128, 128), new Rect(0, 0, 128, 128), new Vector2(0.5f, 0.5f), 100);
-                IconImage.name = "native ad icon " + placementId;
                 System.Console.WriteLine("[ad] native " + placementId + " loaded");
                 NativeAdDidLoad();
             });
         }
 
-        public IEnumerator LoadCoverImage(string url)
+        public IEnumerator LoadIconImage(string url)
         {
             yield return null;
-            CoverImage = Sprite.Create(new Texture2D(1200, 628), new Rect(0, 0, 1200, 628), new Vector2(0.5f, 0.5f), 100);
+            IconImage = Sprite.Create(new Texture2D(128, 128), new Rect(0, 0, 128, 128), new Vector2(0.5f, 0.5f), 100);
+            IconImage.name = "native ad icon " + placementId;
         }
     }
 }

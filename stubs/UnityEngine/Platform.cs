@@ -74,6 +74,7 @@ namespace UnityEngine
         {
             get
             {
+                if (System.Threading.Thread.CurrentThread == AndroidJavaObject.uiThread) throw new InvalidOperationException("PlayerPrefs can only be called from the main thread.");
                 if (values != null) return values;
                 values = new Dictionary<string, string>();
                 if (System.IO.File.Exists(File))
@@ -199,10 +200,11 @@ namespace UnityEngine
 
     public delegate void AndroidJavaRunnable();
 
-    /// <summary>The device's Java side: calls are printed; runOnUiThread runs its runnable.</summary>
+    /// <summary>The device's Java side: calls are printed; runOnUiThread runs its runnable on the device's UI thread (not Unity's) and waits for it.</summary>
     public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
+        internal static System.Threading.Thread uiThread;
 
         public AndroidJavaObject(string className) { this.className = className; }
 
@@ -210,7 +212,9 @@ namespace UnityEngine
         {
             if (methodName == "runOnUiThread" && args.Length == 1 && args[0] is AndroidJavaRunnable runnable)
             {
-                runnable();
+                uiThread = new System.Threading.Thread(() => { try { runnable(); } catch (Exception e) { Debug.LogException(e); } });
+                uiThread.Start();
+                uiThread.Join();
                 return;
             }
             Console.WriteLine("[java] " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject o ? o.className : a)) + ")");
