@@ -48,7 +48,7 @@ public sealed class App : IDisposable
         StartServer();
         EngineLoop.Clear();
         // Handlers that the last scene's objects left on static events would run for this one too.
-        foreach (var type in new[] { typeof(DeviceChange), typeof(Soomla.Store.StoreEvents) })
+        foreach (var type in new[] { typeof(Soomla.Store.StoreEvents) })
         {
             foreach (var f in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
             {

@@ -120,10 +120,17 @@ public class FantasyTests
         Assert.EndsWith(" 1,000 FPs", app.Text(F + "MAIN MENU/Account"));
         Assert.True(APIManager.Singleton.IsAlreadyLoggedIn);
 
+        // A password with characters that a URL reserves.
+        App.Server("signup", "username=" + user + "x&password=p%23ss%3Fw%25&email=" + user + "x@example.com&firstname=X&isFB=0");
+        Login(app, user + "x", "p#ss?w%");
+        Assert.Equal("<color=#CF7F00FF>X</color> 1,000 FPs", app.Text(F + "MAIN MENU/Account"));
+
         using var auto = Open();
         Scene.Set(auto.Get<LoginManager>(F + "LOGIN"), "_loginAuto", true);
         auto.Run("tap " + Q(F) + " GoToPage 1", "tap " + Q(F + "LOGIN") + " LogInAccount");
         Assert.True(auto.Shown(F + "MAIN MENU"));
+        auto.Run("tap APIManager LogOutAccount");
+        Assert.True(auto.Shown(F + "FANTASY"));
     }
 
     [Fact]
@@ -159,6 +166,15 @@ public class FantasyTests
             again.Run("tap " + Q(F) + " GoToPage 1", "tap Services/FacebookManager FBlogin");
             Assert.True(again.Shown(F + "MAIN MENU"));
             Assert.Equal(1, JsonNode.Parse(App.Server("LeaderboardByWins"))["leaderboard"].AsArray().Count(a => (string)a["username"] == id + "@fb.example"));
+        }
+        using (var failed = Open(id + ";Facebook Friend;" + id + "@fb.example"))
+        {
+            // The profile request answers with an error, as the Graph API does when the network fails.
+            failed.Run("tap " + Q(F) + " GoToPage 1");
+            failed.Host.Find("Loading/Overlay").SetActive(true);
+            typeof(FacebookManager).GetMethod("GetUserProfileCallback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(failed.Get<FacebookManager>("Services/FacebookManager"), new object[] { new Facebook.Unity.Result { Error = "Network error" } });
+            Assert.False(failed.Shown("Loading/Overlay"));
         }
         using (var cancelled = Open())
         {
@@ -300,6 +316,9 @@ public class FantasyTests
         app.Run("tap " + Q(F) + " GoToPage 3", "tap " + Q(F + "CONTESTS/Games/#1/#0") + " OpenGame");
         Assert.Equal("BUDGET: 60,000", app.Text(Team + "GameInfo/gameBudget"));
         Assert.Equal(4, app.Host.Find(Panels + "C").transform.childCount);
+        Assert.Equal("", app.Run("toggle " + Q(Team + "SelectPlayers/Options/C") + " off"));
+        Assert.Equal("<color=#FFFFFFFF>C</color>", app.Text(Team + "SelectPlayers/Options/C/Label"));
+        app.Run("toggle " + Q(Team + "SelectPlayers/Options/C") + " on");
         app.Run("tap " + Q(Row(app, "C", "8,055")) + " UpdateGamePlayerInfo");
         Assert.Equal("TEAM: Iloilo Dragons", app.Text(F + "CREATE A TEAM/Page1/PlayerInfo/playerTeam"));
         Add(app, "C", "8,055");
@@ -359,6 +378,17 @@ public class FantasyTests
         }
         app.Run("tap " + Q(Team + "YourLineup") + " SubmitAllPlayerData false");
         Assert.Equal("Insufficient funds: the entry fee is 100 FP and your balance is 0 FP. Please add funds to your account", Prompt(app));
+        App.StopServer();
+        try
+        {
+            app.Run("tap " + Q(Team + "YourLineup") + " SubmitAllPlayerData false");
+            Assert.Equal("Error. Please try again later.", Prompt(app));
+            Assert.False(app.Shown("Loading/Overlay"));
+        }
+        finally
+        {
+            App.StartServer();
+        }
     }
 
     [Fact]
@@ -556,8 +586,11 @@ public class FantasyTests
     [Fact]
     public void FacebookAdsBannerFollowsTheOrientationAndTheNativeAdLoads()
     {
+        // The banner of a scene that is gone loads nothing on a later rotation.
+        using (new App()) { }
         using var app = new App();
         var shown = app.Run("rotate landscape");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, @"\[ad\] banner"));
         Assert.Contains("[ad] banner YOUR_FACEBOOK_BANNER_PLACEMENT_ID BANNER_HEIGHT_50 shown at (0, 490)", shown);
         Assert.Contains("shown at (0, 910)", app.Run("rotate portrait"));
         Assert.Contains("[ad] native", app.Run("tap Services/FacebookAds LoadFacebookNativeAd"));

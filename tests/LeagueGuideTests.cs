@@ -44,6 +44,15 @@ public class LeagueGuideTests
         Assert.True(app.Shown(Pages + "TEAMS/TeamPreview"));
         app.Run("tap " + Pages + "TEAMS/TeamPreview/Header/Back Tap");
         Assert.True(app.Shown(Pages + "TEAMS/Listing"));
+
+        // With five teams the last row shows one.
+        var teams = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "TextAssets", "teams.json")));
+        teams["list"].AsArray().RemoveAt(5);
+        Scene.Set(app.Get<Main>("Main"), "teamsContents", new TextAsset(teams.ToJsonString()));
+        app.Run("tap Main GoToPage 0", "tap Main GoToPage 1");
+        Assert.Equal(3, rows.childCount);
+        Assert.True(app.Shown(Pages + "TEAMS/Listing/Content/#2/TeamLeft"));
+        Assert.False(app.Shown(Pages + "TEAMS/Listing/Content/#2/TeamRight"));
     }
 
     [Fact]
@@ -154,13 +163,24 @@ public class LeagueGuideTests
     }
 
     [Fact]
-    public void UnreachableFeedHidesTheLoadingAndLeavesThePageEmpty()
+    public void UnreachableOrEmptyFeedHidesTheLoadingAndLeavesThePageEmpty()
     {
         using var app = new App();
         Scene.Set(app.Get<MainMenuPage>(Pages + "NEWS/NewsPage"), "_url", "http://news.leaguegame.example/missing.json");
         app.Run("tap Main GoToPage 6");
         Assert.False(app.Shown("Loading/Overlay"));
         Assert.Equal(0, app.Host.Find(Pages + "NEWS/NewsPage/NewsList/Content").transform.childCount);
+
+        // A feed with no stories, on the news and the Baseline pages.
+        var empty = Path.Combine(app.DataDir, "empty.json");
+        File.WriteAllText(empty, "{\"News\":[],\"Baseline\":[]}");
+        Scene.Set(app.Get<MainMenuPage>(Pages + "NEWS/NewsPage"), "_url", new Uri(empty).AbsoluteUri);
+        Scene.Set(app.Get<BaseLineManager>(Pages + "NEWS/BaselinePage"), "_url", new Uri(empty).AbsoluteUri);
+        app.Run("tap Main GoToPage 0", "tap Main GoToPage 6");
+        Assert.False(app.Shown("Loading/Overlay"));
+        app.Run("tap " + Pages + "NEWS GoToBaseLine");
+        Assert.False(app.Shown("Loading/Overlay"));
+        Assert.False(app.Shown(Pages + "NEWS/BaselinePage/NewsList/Content/MoreNews(Clone)"));
     }
 
     [Fact]
@@ -195,6 +215,18 @@ public class LeagueGuideTests
         app.Run("tap Main GoToPage 7");
         Assert.Equal("Headline 1: Injury report", app.Text(feed + "/List/#0/Title"));
         Assert.Equal(System.DateTime.Parse("Sat, 12 Dec 2026 10:00:00 GMT").ToShortDateString(), app.Text(feed + "/List/#0/Date"));
+        // A device on another calendar reads the feed's English dates too.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+        try
+        {
+            app.Run("tap Main GoToPage 0", "tap Main GoToPage 7");
+            Assert.EndsWith("/2569", app.Text(feed + "/List/#0/Date"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
         var shown = app.Run("tap " + feed + " UpdateAndLoadWebView @" + feed + "/List/#2");
         Assert.Contains("[webview] load http://news.leaguegame.example/rss/3", shown);
         Assert.True(app.Get<UniWebView>(feed + "/WebView").IsShown);
