@@ -547,6 +547,7 @@ public class APIManager : MonoBehaviour
         
         	if(httpResponse.error != null)
         	{
+            		ShowOrHideLoadingPage(false);
             		if(httpResponse.error.StartsWith("Could not"))
             		{
                 		_responseHolder.DisplayLoginResponse(COULD_NOT_CONNECT);

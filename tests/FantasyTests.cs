@@ -175,6 +175,16 @@ public class FantasyTests
             typeof(FacebookManager).GetMethod("GetUserProfileCallback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(failed.Get<FacebookManager>("Services/FacebookManager"), new object[] { new Facebook.Unity.Result { Error = "Network error" } });
             Assert.False(failed.Shown("Loading/Overlay"));
+            App.StopServer();
+            try
+            {
+                Assert.Contains("[toast] Could not connect. Please try again.", failed.Run("tap Services/FacebookManager FBlogin"));
+                Assert.False(failed.Shown("Loading/Overlay"));
+            }
+            finally
+            {
+                App.StartServer();
+            }
         }
         using (var cancelled = Open())
         {
