@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's platform services: Time, Screen (a portrait phone), Application
-// (Android), PlayerPrefs (a file in persistentDataPath; Unity's thread only), Resources (read from the Resources folder
-// beside the program), assets (TextAsset, Texture2D, Sprite, AudioClip), AudioSource (plays
-// nothing and prints what it was asked), Input, Debug, and the Android Java bridge (prints calls).
+// (Android), PlayerPrefs (a file in persistentDataPath; Unity's thread only), Resources (read from
+// the Resources folder beside the program), assets (TextAsset, Texture2D, Sprite, AudioClip),
+// AudioSource (plays nothing and prints what it was asked), Input, Debug, and the Android Java
+// bridge (prints calls).
 using System;
 using System.Collections.Generic;
 using System.IO;
