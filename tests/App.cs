@@ -32,6 +32,14 @@ public sealed class App : IDisposable
         server = null;
     }
 
+    /// <summary>Runs the steps with the server stopped, then starts it again (with fresh state).</summary>
+    public static void WhileServerIsDown(Action steps)
+    {
+        StopServer();
+        try { steps(); }
+        finally { StartServer(); }
+    }
+
     /// <summary>Calls the server stand-in directly, as another device would.</summary>
     public static string Server(string path, string form = null)
     {

@@ -137,16 +137,11 @@ public class FantasyTests
     public void LogInWithTheServerDownSaysItCouldNotConnect()
     {
         using var app = Open();
-        App.StopServer();
-        try
+        App.WhileServerIsDown(() =>
         {
             Assert.Contains("[toast] Could not connect. Please try again.", Login(app, "juan", "hoops123"));
             Assert.True(app.Shown(F + "LOGIN"));
-        }
-        finally
-        {
-            App.StartServer();
-        }
+        });
     }
 
     [Fact]
@@ -175,16 +170,11 @@ public class FantasyTests
             typeof(FacebookManager).GetMethod("GetUserProfileCallback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(failed.Get<FacebookManager>("Services/FacebookManager"), new object[] { new Facebook.Unity.Result { Error = "Network error" } });
             Assert.False(failed.Shown("Loading/Overlay"));
-            App.StopServer();
-            try
+            App.WhileServerIsDown(() =>
             {
                 Assert.Contains("[toast] Could not connect. Please try again.", failed.Run("tap Services/FacebookManager FBlogin"));
                 Assert.False(failed.Shown("Loading/Overlay"));
-            }
-            finally
-            {
-                App.StartServer();
-            }
+            });
         }
         using (var cancelled = Open())
         {
@@ -388,17 +378,12 @@ public class FantasyTests
         }
         app.Run("tap " + Q(Team + "YourLineup") + " SubmitAllPlayerData false");
         Assert.Equal("Insufficient funds: the entry fee is 100 FP and your balance is 0 FP. Please add funds to your account", Prompt(app));
-        App.StopServer();
-        try
+        App.WhileServerIsDown(() =>
         {
             app.Run("tap " + Q(Team + "YourLineup") + " SubmitAllPlayerData false");
             Assert.Equal("Error. Please try again later.", Prompt(app));
             Assert.False(app.Shown("Loading/Overlay"));
-        }
-        finally
-        {
-            App.StartServer();
-        }
+        });
     }
 
     [Fact]
