@@ -56,15 +56,17 @@ public class Host
         return true;
     }
 
-    /// <summary>Runs frames until no web request is pending and two frames have passed quietly (bounded).</summary>
+    /// <summary>Runs frames until no web request is pending and two frames have passed quietly, starting none (bounded).</summary>
     public void Settle()
     {
         var deadline = DateTime.UtcNow.AddSeconds(20);
         int quiet = 0;
         while (quiet < 2 && DateTime.UtcNow < deadline)
         {
+            int started = EngineLoop.StartedRequests;
             EngineLoop.Frame();
-            if (EngineLoop.PendingRequests == 0) quiet++;
+            // A request answered within the frame that started it is read in the next frame.
+            if (EngineLoop.PendingRequests == 0 && EngineLoop.StartedRequests == started) quiet++;
             else quiet = 0;
             while (EngineLoop.PendingRequests > 0 && DateTime.UtcNow < deadline) Thread.Sleep(2);
         }

@@ -34,6 +34,9 @@ namespace UnityEngine
         /// <summary>Number of WWW requests still waiting for their answer.</summary>
         public static int PendingRequests { get { return WWW.pending; } }
 
+        /// <summary>Number of WWW requests started so far.</summary>
+        public static int StartedRequests { get { return WWW.started; } }
+
         /// <summary>Runs one frame: Start, Update, coroutines, Invoke, then the frame's Destroy calls.</summary>
         public static void Frame()
         {

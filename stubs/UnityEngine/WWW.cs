@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         private static HttpClient client;
         internal static int pending;
+        internal static int started;
 
         private readonly Task<Result> _task;
 
@@ -30,6 +31,7 @@ namespace UnityEngine
             this.url = url;
             client = client ?? new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
             System.Threading.Interlocked.Increment(ref pending);
+            System.Threading.Interlocked.Increment(ref started);
             _task = Send(url, postData, headers);
             _task.ContinueWith(t => System.Threading.Interlocked.Decrement(ref pending), TaskContinuationOptions.ExecuteSynchronously);
         }
