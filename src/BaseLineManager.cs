@@ -107,7 +107,7 @@ public class BaseLineManager : MonoBehaviour
 		{
 			NewsItemInfo n = new NewsItemInfo ();
 
-			string title = (string)json ["Baseline"][i]["title"];
+			string title = json ["Baseline"][i]["title"];
 
 			// Short titles get a trailing newline, so they take two lines like longer ones and
 			// rows keep the same height.
@@ -117,11 +117,11 @@ public class BaseLineManager : MonoBehaviour
 				n._title = title;
 			}
 
-			n._thumbUrl = (string)json ["Baseline"] [i] ["image"];
-			n._url = (string)json ["Baseline"] [i] ["link"];
-			n._date = (string)json ["Baseline"] [i] ["date_posted"];
-			n._shortDescription = (string)json ["Baseline"] [i] ["short_desc"];
-			n._content = (string)json ["Baseline"] [i] ["content"];
+			n._thumbUrl = json ["Baseline"] [i] ["image"];
+			n._url = json ["Baseline"] [i] ["link"];
+			n._date = json ["Baseline"] [i] ["date_posted"];
+			n._shortDescription = json ["Baseline"] [i] ["short_desc"];
+			n._content = json ["Baseline"] [i] ["content"];
 
 			// Each item fills the current group until it holds _countLimitPerGroup entries, then
 			// parentsCtr moves on to the next group.

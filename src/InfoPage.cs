@@ -121,7 +121,7 @@ public class InfoPage : UIFantasyPage
 
         RemoveVideo();
 
-        _uniwebViewGameObject = GameObject.Instantiate(_uniwebViewPrefab) as GameObject;
+        _uniwebViewGameObject = GameObject.Instantiate(_uniwebViewPrefab);
 
         _uniwebViewGameObject.transform.parent = gameObject.transform;
 

@@ -83,7 +83,7 @@ public class MainMenuPage : MonoBehaviour {
         int count = 0;
         // Works out how many group parents to build. With a limit of 10, ten or fewer items give
         // count 1. Twenty-five items give 3 groups: 10, 10 and 5.
-        if ((float)jsonNode["News"].Count / (float)_countLimitPerGroup <= 1f) {
+        if ((float)jsonNode["News"].Count / _countLimitPerGroup <= 1f) {
             count = 1;
         }
         else {

@@ -57,7 +57,7 @@ public class MyGamesManager : UIFantasyPage
 
 		for (int i = 0; i < myGamesData._games.Count; i ++)
 		{
-			var game = (MyGamesItem)Instantiate (_myGamesPrefab);
+			var game = Instantiate (_myGamesPrefab);
 
 			//Alternate colors of the row items.
 			if (i % 2 == 0) 

@@ -105,7 +105,7 @@ public class TransactionHistoryManager : UIFantasyPage
 		{
 			// Rows are numbered from 1 within the page, not across pages, so every page starts its
 			// numbering at 1.
-			var transaction = (TransactionItem)Instantiate (_transactionPrefab);
+			var transaction = Instantiate (_transactionPrefab);
 			
 			//Alternate colors of the row items.
 			if (i % 2 == 0) 

@@ -35,7 +35,7 @@ public class UINewsListing : MonoBehaviour
     {
         foreach (Transform objT in this.transform)
         {
-            if ((bool)objT.GetComponent<UINewsItem>())
+            if (objT.GetComponent<UINewsItem>())
             {
                 Destroy(objT.gameObject);
             }

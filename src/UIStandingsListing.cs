@@ -32,7 +32,7 @@ public class UIStandingsListing : MonoBehaviour
 
         foreach (var team in teams)
         {
-            UIStandingsItem item = Instantiate(itemPrefab) as UIStandingsItem;
+            UIStandingsItem item = Instantiate(itemPrefab);
             item.Data = team;
             item.transform.SetParent(GetComponentInChildren<VerticalLayoutGroup>().transform);
             item.gameObject.SetActive(true);

@@ -123,7 +123,7 @@ public class UIStatsListing : MonoBehaviour
 		foreach(UIPlayerData data in datas)
 		{
 			count++;
-			UIStatItem newTeamData = (UIStatItem)Instantiate (itemPrefab);
+			UIStatItem newTeamData = Instantiate (itemPrefab);
 			newTeamData.gameObject.SetActive(true);
 			newTeamData.Data = data;
 			newTeamData.transform.SetParent (GetComponentInChildren<VerticalLayoutGroup> ().transform);
@@ -162,7 +162,7 @@ public class UIStatsListing : MonoBehaviour
         foreach (UIPlayerData data in datas)
         {
             count++;
-            UIStatItem newTeamData = (UIStatItem)Instantiate(itemPrefab);
+            UIStatItem newTeamData = Instantiate(itemPrefab);
             newTeamData.gameObject.SetActive(true);
             // Index is set before Data so the row renders the right stat.
             newTeamData.DisplayIndex = index;

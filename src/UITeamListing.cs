@@ -32,9 +32,9 @@ public class UITeamListing : UIScrollView
         var iterator = 0;
         // The loop runs ceil(count / 2) times. With 6 teams, rows use indices 0/1, 2/3 and 4/5. With
         // an odd count the last row shows its left team only.
-        for (var i = 0; i < teams.ToArray().Length * 0.5; i++)
+        for (var i = 0; i < teams.Count * 0.5; i++)
         {
-            UITeamItem item = Instantiate(itemPrefab) as UITeamItem;
+            UITeamItem item = Instantiate(itemPrefab);
             item.Team1Data = teams[i + iterator];
             if (i + iterator + 1 < teams.Count)
             {

@@ -86,7 +86,7 @@ public class UITeamPreview : MonoBehaviour
             int index = 0;
             foreach (var player in pList)
             {
-                UIPlayerItem playerItem = Instantiate(playerItemPrefab) as UIPlayerItem;
+                UIPlayerItem playerItem = Instantiate(playerItemPrefab);
                 playerItem.Data = player;
 
                 playerItem.transform.SetParent(GetComponentInChildren<VerticalLayoutGroup>().transform);

@@ -111,7 +111,7 @@ public class ViewGameManager : UIFantasyPage
 		for (int i = 0; i < contestantsData.Count; i ++)
 		{
 			// Rows alternate dark grey and black by index.
-			var contestant = (ViewGameContestant)Instantiate	(_contestantPrefab);
+			var contestant = Instantiate	(_contestantPrefab);
 			
 			//Alternate colors of the row items.
 			if (i % 2 == 0) 
@@ -165,7 +165,7 @@ public class ViewGameManager : UIFantasyPage
 		// An empty list still opens page 2, showing only the name and total.
 		for (int i = 0; i < gameContestantStandingsData.Count; i ++)
 		{
-			var standing = (GameContestantStanding)Instantiate (_gameStandingsPrefab);
+			var standing = Instantiate (_gameStandingsPrefab);
 
 			//Alternate colors of the row items.
 			if (i % 2 == 0) 

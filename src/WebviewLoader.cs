@@ -16,7 +16,7 @@ public class WebviewLoader : MonoBehaviour
 
     private void InstantiateWebview()
     {
-        _uniWebViewGameObject = Instantiate(_uniWebViewPrefab) as GameObject;
+        _uniWebViewGameObject = Instantiate(_uniWebViewPrefab);
         // Parenting the web view here means destroying this object also removes it.
         _uniWebViewGameObject.transform.parent = transform;
 
