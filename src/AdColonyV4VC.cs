@@ -98,8 +98,6 @@ public class AdColonyV4VC : MonoBehaviour
 
 	public void PlayV4VC()
 	{
-		string zoneID = string.Empty;
-		zoneID = _androidZoneID;
-		PlayV4VCAd (zoneID, true, false);
+		PlayV4VCAd (_androidZoneID, true, false);
 	}
 }

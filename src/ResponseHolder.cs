@@ -21,7 +21,7 @@ public class ResponseHolder : MonoBehaviour {
 	}
 	
 	public void DisplaySignUpResponse (string response) {
-		var notice = new MobileNativeMessage (string.Empty, response);
+		new MobileNativeMessage (string.Empty, response);
 	}
 
 	public void HideSignUpResponse () {

@@ -34,10 +34,8 @@ public class UIPlayerListing : UIScrollView {
 			orderby o.lastname
 			select o;
 
-		List<UIPlayerData> playersTemp = players.ToList();
-
 		int ctr = 0;
-		foreach (UIPlayerData data in playersTemp)
+		foreach (UIPlayerData data in players)
 		{
 			UIPlayerItem playerItem = Instantiate<UIPlayerItem>(itemPrefab);
 			playerItem.Data = data;

@@ -124,11 +124,10 @@ public class UIPlayerPreview : MonoBehaviour
 					// "2010 (NO.5 OVERALL / team)".
 					string rank = data.overall_ranking > 0 ? " (NO."+data.overall_ranking+" OVERALL / "+data.overall_ranking_team+")":string.Empty;
 					string dy = data.draftyear > 0 ? data.draftyear+rank : string.Empty;
-					string co = string.Empty;
 					if(childOfRow.GetComponent<UIPlayerPreview_Draftyear>())
 					{
 						UIPlayerPreview_Draftyear draftyear = childOfRow.GetComponent<UIPlayerPreview_Draftyear>();
-						draftyear.SetText(" " + dy + co);
+						draftyear.SetText(" " + dy);
 					}
 				}
 			}
