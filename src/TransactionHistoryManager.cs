@@ -80,7 +80,7 @@ public class TransactionHistoryManager : UIFantasyPage
 	private void OnDisable()
 	{
 		//Clear the transaction history.
-		ClearMyGames ();
+		ClearTransactions ();
 
 		//Hide the loading text on disable.
 		APIManager.Singleton.ShowOrHideLoadingPage (false);
@@ -99,7 +99,7 @@ public class TransactionHistoryManager : UIFantasyPage
 
 		// Old rows are cleared before new ones are added; without this, each page would append to
 		// the previous one.
-		ClearMyGames ();
+		ClearTransactions ();
 
 		for (int i = 0; i < transactionData._transactions.Count; i ++)
 		{
@@ -232,7 +232,7 @@ public class TransactionHistoryManager : UIFantasyPage
 	/// Destroy is deferred to the end of the frame, so childCount stays steady while the loop runs
 	/// and every child is reached.
 	/// </summary>
-	private void ClearMyGames()
+	private void ClearTransactions()
 	{
 		for (int i = 0; i < _parent.childCount; i++)
 		{

@@ -47,9 +47,9 @@ public class UINewsItem : MonoBehaviour
         {
             if (objT.GetComponent<UINewsItemPreview>() != null)
             {
-                UINewsItemPreview data = objT.GetComponent<UINewsItemPreview>();
-                data.Data = this.data;
-                data.gameObject.SetActive(true);
+                UINewsItemPreview preview = objT.GetComponent<UINewsItemPreview>();
+                preview.Data = this.data;
+                preview.gameObject.SetActive(true);
                 this.transform.parent.gameObject.SetActive(false);
                 break;
             }

@@ -123,10 +123,10 @@ public class UIStatsListing : MonoBehaviour
 		foreach(UIPlayerData data in datas)
 		{
 			count++;
-			UIStatItem newTeamData = Instantiate (itemPrefab);
-			newTeamData.gameObject.SetActive(true);
-			newTeamData.Data = data;
-			newTeamData.transform.SetParent (GetComponentInChildren<VerticalLayoutGroup> ().transform);
+			UIStatItem statItem = Instantiate (itemPrefab);
+			statItem.gameObject.SetActive(true);
+			statItem.Data = data;
+			statItem.transform.SetParent (GetComponentInChildren<VerticalLayoutGroup> ().transform);
 
 		    // Stops after ten rows; the sorted list is already descending, so these are the top
 		    // ten.
@@ -162,12 +162,12 @@ public class UIStatsListing : MonoBehaviour
         foreach (UIPlayerData data in datas)
         {
             count++;
-            UIStatItem newTeamData = Instantiate(itemPrefab);
-            newTeamData.gameObject.SetActive(true);
+            UIStatItem statItem = Instantiate(itemPrefab);
+            statItem.gameObject.SetActive(true);
             // Index is set before Data so the row renders the right stat.
-            newTeamData.DisplayIndex = index;
-            newTeamData.Data = data;
-            newTeamData.transform.SetParent(GetComponentInChildren<VerticalLayoutGroup>().transform);
+            statItem.DisplayIndex = index;
+            statItem.Data = data;
+            statItem.transform.SetParent(GetComponentInChildren<VerticalLayoutGroup>().transform);
 
             if (count >= 10) break;
         }
