@@ -1626,14 +1626,14 @@ public class APIManager : MonoBehaviour
             
             		for (int i = 0; i < gameDetailJSON["gamesDetail"]["ChoseList"].AsArray.Count; i++)
             		{
-                		GameDetail.ChoseList chuseList = new GameDetail.ChoseList();
+                		GameDetail.ChoseList choseList = new GameDetail.ChoseList();
                 
-                		chuseList._option = gameDetailJSON["gamesDetail"]["ChoseList"][i]["OPTION"];
-                		chuseList._id = gameDetailJSON["gamesDetail"]["ChoseList"][i]["NUMBER"].AsInt;
-                		chuseList._questionID = gameDetailJSON["gamesDetail"]["ChoseList"][i]["QUESTIONID"].AsInt;
-                		chuseList._maxSelections = gameDetailJSON["gamesDetail"]["ChoseList"][i]["MAXSELECTIONS"].AsInt;
+                		choseList._option = gameDetailJSON["gamesDetail"]["ChoseList"][i]["OPTION"];
+                		choseList._id = gameDetailJSON["gamesDetail"]["ChoseList"][i]["NUMBER"].AsInt;
+                		choseList._questionID = gameDetailJSON["gamesDetail"]["ChoseList"][i]["QUESTIONID"].AsInt;
+                		choseList._maxSelections = gameDetailJSON["gamesDetail"]["ChoseList"][i]["MAXSELECTIONS"].AsInt;
                 
-                		_gameManager.UpdateChoseListInfo(chuseList);
+                		_gameManager.UpdateChoseListInfo(choseList);
             		}
             
 			_gameManager.UpdateGameInfo(gameContent, _currentGameData._gameTeams);

@@ -362,12 +362,12 @@ public class InfoPage : UIFantasyPage
         int idx = 0;
 
         //Create page content 
-        foreach (ContentPageData contetMyInfo in _contentPageList)
+        foreach (ContentPageData contentPageData in _contentPageList)
         {
             idx++;
 
             ContentPage contentPage = Instantiate(_pageContentPrefab);
-            contentPage.SetInfo(contetMyInfo._title, contetMyInfo._description);
+            contentPage.SetInfo(contentPageData._title, contentPageData._description);
             contentPage.GetComponent<LayoutElement>().preferredWidth = Screen.width;
             contentPage.transform.SetParent(_pagesParent);
             contentPage.gameObject.name = "Page " + idx;

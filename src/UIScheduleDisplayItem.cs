@@ -76,9 +76,9 @@ public class UIScheduleDisplayItem : MonoBehaviour
 				{
 					if(isEndGame)
 					{
-						UIScheduleDisplayItem_TimeOrResult a = text.GetComponent<UIScheduleDisplayItem_TimeOrResult>();
-						a.SetText(data.endgame_scenario.ToUpper());
-						a.GetComponent<UnityEngine.UI.Text>().color = Color.yellow;
+						UIScheduleDisplayItem_TimeOrResult timeOrResult = text.GetComponent<UIScheduleDisplayItem_TimeOrResult>();
+						timeOrResult.SetText(data.endgame_scenario.ToUpper());
+						timeOrResult.GetComponent<UnityEngine.UI.Text>().color = Color.yellow;
 					}
 					else
 					{

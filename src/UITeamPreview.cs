@@ -36,18 +36,18 @@ public class UITeamPreview : MonoBehaviour
         string altGovStr = string.Empty;
         // Each name is followed by "\n\r", which leaves a trailing line break after the last
         // entry; an empty list gives an empty label.
-        foreach (string i in data.alt_governor)
+        foreach (string governorName in data.alt_governor)
         {
-            altGovStr += i + "\n\r";
+            altGovStr += governorName + "\n\r";
         }
 
         altGovernor.SetText(altGovStr.ToUpper());
         headCoach.SetText(data.head_coach.ToUpper());
 
         string asstCoachStr = string.Empty;
-        foreach (string i in data.asst_coaches)
+        foreach (string coachName in data.asst_coaches)
         {
-            asstCoachStr += i + "\n\r";
+            asstCoachStr += coachName + "\n\r";
         }
 
         asstCoach.SetText(asstCoachStr.ToUpper());
