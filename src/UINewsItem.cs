@@ -20,15 +20,15 @@ public class UINewsItem : MonoBehaviour
         {
             data = value;
 
-            if (base.GetComponentInChildren<UnityEngine.UI.Text>() != null)
+            if (GetComponentInChildren<Text>() != null)
             {
-                base.GetComponentInChildren<UnityEngine.UI.Text>().text =
+                GetComponentInChildren<Text>().text =
                     data.title.ToUpper();
             }
 
-            if (base.GetComponentInChildren<UnityEngine.UI.Image>() != null)
+            if (GetComponentInChildren<Image>() != null)
             {
-                base.GetComponentInChildren<UnityEngine.UI.Image>().sprite =
+                GetComponentInChildren<Image>().sprite =
                     Sprite.Create(Resources.Load("NewsImages/" + data.image_number) as Texture2D,
                         new Rect(0.0f, 0.0f, 500, 300), new Vector2(0.5f, 0.5f), 500);
             }
