@@ -166,7 +166,7 @@ public class LeagueGuideTests
     public void UnreachableOrEmptyFeedHidesTheLoadingAndLeavesThePageEmpty()
     {
         using var app = new App();
-        Scene.Set(app.Get<MainMenuPage>(Pages + "NEWS/NewsPage"), "_url", "http://news.leaguegame.example/missing.json");
+        Scene.Set(app.Get<MainMenuPage>(Pages + "NEWS/NewsPage"), "_url", Scene.NewsHost + "missing.json");
         app.Run("tap Main GoToPage 6");
         Assert.False(app.Shown("Loading/Overlay"));
         Assert.Equal(0, app.Host.Find(Pages + "NEWS/NewsPage/NewsList/Content").transform.childCount);
