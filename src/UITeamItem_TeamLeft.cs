@@ -22,7 +22,7 @@ public class UITeamItem_TeamLeft : UIImage
 	public void Tap()
 	{
 		// Relies on a fixed hierarchy depth: four parents up, then the nearest TeamPage.
-		TeamPage page = transform.parent.parent.parent.parent.GetComponentInParent<TeamPage>();;
+		TeamPage page = transform.parent.parent.parent.parent.GetComponentInParent<TeamPage>();
 		foreach(Transform child in page.transform)
 		{
 			if(child.GetComponent<UITeamPreview>())

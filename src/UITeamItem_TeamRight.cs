@@ -22,7 +22,7 @@ public class UITeamItem_TeamRight : UIImage
 	public void Tap()
 	{
 		// Same fixed hierarchy depth as the left tile; changing the nesting breaks both.
-		TeamPage page = transform.parent.parent.parent.parent.GetComponentInParent<TeamPage>();;
+		TeamPage page = transform.parent.parent.parent.parent.GetComponentInParent<TeamPage>();
 		foreach(Transform child in page.transform)
 		{
 			if(child.GetComponent<UITeamPreview>())
